@@ -282,11 +282,11 @@ public class Collider : Component
 
 public static class Physics
 {
-    public static bool CheckSphere(Vector3 position, float radius, int layerMask) => GameObject.scene.OfType<Collider>().Any(collider =>
+    public static bool CheckSphere(Vector3 position, float radius, int layerMask) => GameObject.scene.OfType<Collider>().Where(collider => (layerMask & (1 << collider.gameObject.layer)) != 0).Any(collider =>
     {
-        Vector3 min = collider.bounds.min, max = collider.bounds.max;
-        Vector3 nearest = new Vector3(Math.Clamp(position.x, min.x, max.x), Math.Clamp(position.y, min.y, max.y), Math.Clamp(position.z, min.z, max.z));
-        return (layerMask & (1 << collider.gameObject.layer)) != 0 && (nearest - position).magnitude <= radius;
+        Bounds box = collider.bounds;
+        Vector3 nearest = new Vector3(Math.Clamp(position.x, box.min.x, box.max.x), Math.Clamp(position.y, box.min.y, box.max.y), Math.Clamp(position.z, box.min.z, box.max.z));
+        return (nearest - position).magnitude <= radius;
     });
 
     public static void Simulate(float step)
