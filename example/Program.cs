@@ -54,6 +54,7 @@ for (int frame = 1; (line = Console.ReadLine()) != null; frame++)
 {
     Input.BeginFrame(line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(key => Enum.Parse<KeyCode>(key, true)).ToArray());
     scene.ForEach(gameObject => gameObject.SendMessage("Update"));
+    scene.ForEach(gameObject => gameObject.SendMessage("FixedUpdate"));
     Physics.Simulate(Time.deltaTime);
     scene.ForEach(gameObject => gameObject.SendMessage("LateUpdate"));
     Console.WriteLine($"frame {frame}: player {player.transform.position} velocity {body.velocity} mesh {mesh.transform.localScale} camera {camera.transform.position} fps {PlayerPrefs.GetString("current_fps")}");

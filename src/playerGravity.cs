@@ -16,10 +16,8 @@ public class playerGravity : MonoBehaviour
         rb = GetComponent<Rigidbody>();
     }
 
-    void Update()
+    void FixedUpdate()
     {
-        // Called per frame, so the applied acceleration depends on frame rate instead of the fixed
-        // physics step.
         ApplyCustomGravity();
     }
 

@@ -26,7 +26,7 @@ public class testMovement : MonoBehaviour
         Vector3 move = new Vector3(horizontal, 0f, vertical) * moveSpeed * Time.deltaTime; // –ассчитываем позицию-вектор движени€ относительно скорости
         // Scaling by deltaTime before TransformDirection keeps distance per second independent of
         // frame rate and makes input follow the object's facing.
-        rb.MovePosition(rb.position + transform.TransformDirection(move)); // —оздаем вектор движени€ позиции
+        rb.position += transform.TransformDirection(move); // —оздаем вектор движени€ позиции
 
         // GetKeyDown fires once per press, so holding space gives a single impulse.
         if (Input.GetKeyDown(KeyCode.Space) && isGrounded) // ≈сли нажимаетс€ пробел..

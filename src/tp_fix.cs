@@ -42,30 +42,26 @@ public class tp_fix : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Always tests the positive side of the axis, whichever sign the wall faces, so crossing
-    /// toward negative never counts as through.
-    /// </summary>
     private bool IsObjectFullyThrough(Collider other)
     {
-        // World-space bounds; min must exceed the wall's pivot, e.g. wall at z=5 and box min.z=5.1
+        // World-space bounds; facing +z, min must exceed the wall's pivot, e.g. wall at z=5 and box min.z=5.1
         // returns true.
         Bounds otherBounds = other.bounds;
 
         if (wallDirection == Vector3.forward || wallDirection == Vector3.back)
         {
             // For walls facing along the z-axis
-            return otherBounds.min.z > transform.position.z;
+            return wallDirection.z > 0 ? otherBounds.min.z > transform.position.z : otherBounds.max.z < transform.position.z;
         }
         else if (wallDirection == Vector3.left || wallDirection == Vector3.right)
         {
             // For walls facing along the x-axis
-            return otherBounds.min.x > transform.position.x;
+            return wallDirection.x > 0 ? otherBounds.min.x > transform.position.x : otherBounds.max.x < transform.position.x;
         }
         else if (wallDirection == Vector3.up || wallDirection == Vector3.down)
         {
             // For walls facing along the y-axis
-            return otherBounds.min.y > transform.position.y;
+            return wallDirection.y > 0 ? otherBounds.min.y > transform.position.y : otherBounds.max.y < transform.position.y;
         }
 
         // Unreachable in practice, since wallDirection is always one of the six axis vectors.

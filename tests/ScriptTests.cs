@@ -65,7 +65,7 @@ public class ScriptTests
         Rigidbody body = Place(0, 0, 0).AddComponent<Rigidbody>();
         body.gameObject.AddComponent<playerGravity>().gravitySource = Place(3, 4, 0).transform;
         body.gameObject.SendMessage("Start");
-        body.gameObject.SendMessage("Update");
+        body.gameObject.SendMessage("FixedUpdate");
         Assert.Equal("(0.60, 0.80, 0.00)", body.velocity.ToString());
     }
 
@@ -114,21 +114,20 @@ public class ScriptTests
         Assert.Equal(5f, body.velocity.y);
     }
 
-    [Fact]
-    public void tp_fix_teleports_only_what_is_wholly_past_the_wall_on_its_facing_axis()
+    [Theory]
+    [InlineData(0f, 1f, 0f, 5.6f, true)]
+    [InlineData(0f, 1f, 5.6f, 5.2f, false)]
+    [InlineData(1f, 0f, 5.6f, 5.2f, true)]
+    [InlineData(0f, -1f, 0f, 4.4f, true)]
+    [InlineData(0f, -1f, 0f, 5.6f, false)]
+    public void tp_fix_teleports_only_what_is_wholly_past_the_wall_along_its_facing(float facingX, float facingZ, float x, float z, bool teleported)
     {
         GameObject wall = Place(5, 0, 5);
+        wall.transform.rotation = Quaternion.LookRotation(new Vector3(facingX, 0, facingZ));
         wall.AddComponent<tp_fix>();
-        Collider overlapping = Place(5.6f, 0, 5.2f).AddComponent<Collider>(), through = Place(0, 0, 5.6f).AddComponent<Collider>();
+        Collider other = Place(x, 0, z).AddComponent<Collider>();
         wall.SendMessage("Start");
-        wall.SendMessage("OnTriggerStay", overlapping);
-        wall.SendMessage("OnTriggerStay", through);
-        Assert.Equal(5.2f, overlapping.transform.position.z);
-        Assert.Equal(Vector3.zero, through.transform.position);
-
-        wall.transform.rotation = Quaternion.LookRotation(Vector3.right);
-        wall.SendMessage("Start");
-        wall.SendMessage("OnTriggerStay", overlapping);
-        Assert.Equal(Vector3.zero, overlapping.transform.position);
+        wall.SendMessage("OnTriggerStay", other);
+        Assert.Equal(teleported, other.transform.position == Vector3.zero);
     }
 }

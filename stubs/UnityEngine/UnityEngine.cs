@@ -1,5 +1,6 @@
 // A plain stand-in for the Unity engine, not the engine: only the members that the scripts and the
-// example call. The host sets Time.deltaTime and the held keys, and sends Start, Update and LateUpdate.
+// example call. The host sets Time.deltaTime and the held keys, and sends Start, Update,
+// FixedUpdate and LateUpdate.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -267,8 +268,6 @@ public class Rigidbody : Component
         get => transform.position;
         set => transform.position = value;
     }
-
-    public void MovePosition(Vector3 target) => position = target;
 
     public void AddForce(Vector3 force, ForceMode mode) => velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
 }
