@@ -128,6 +128,6 @@ public class ScriptTests
         Collider other = Place(x, 0, z).AddComponent<Collider>();
         wall.SendMessage("Start");
         wall.SendMessage("OnTriggerStay", other);
-        Assert.Equal(teleported, other.transform.position == Vector3.zero);
+        Assert.Equal(teleported ? Vector3.zero : new Vector3(x, 0, z), other.transform.position);
     }
 }
