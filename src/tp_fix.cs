@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class tp_fix : MonoBehaviour
 {
-    public Vector3 teleportDestination = new Vector3(0, 0, 0);
+    public Vector3 teleportDestination = Vector3.zero;
     private Vector3 wallDirection;
 
     void Start()
